@@ -55,6 +55,7 @@ public static class Program
         book.pageText = new[] { Child<Text>("left page", book.gameObject), Child<Text>("right page", book.gameObject) };
         book.pageNumberText = new[] { Child<Text>("left number", book.gameObject), Child<Text>("right number", book.gameObject) };
         book.gameObject.SetActive(false);
+        inventory.book = book;
 
         var prompts = new List<(string item, GameObject prompt)>();
         foreach (var (name, type) in new[] { ("page1", 0), ("page2", 0), ("page3", 0), ("page4", 0), ("book", 1), ("flashlight", 2) })
@@ -86,6 +87,7 @@ public static class Program
                 case "prev" when words.Length == 1: book.turnPage(false); break;
                 case "close" when words.Length == 1:
                     book.gameObject.SetActive(false);
+        inventory.book = book;
                     inventory.setTimeScale(1);
                     break;
                 case "wait" when Number(arg, out float seconds) && seconds >= 0: frames = Math.Round(seconds * 10); break;

@@ -57,7 +57,7 @@ public class Book : MonoBehaviour {
         {
             // Only advances when a next spread exists and the current right page has been found.
             // Example with 5 pages: from 2, 4 < 5 passes, so page 5 shows alone on the left.
-            if(pageNumber+2 < pages.Length && foundPages >= pageNumber+1)
+            if(pageNumber+2 < pages.Length && foundPages >= pageNumber+2)
             {
                 pageNumber+=2;
             }
@@ -78,7 +78,7 @@ public class Book : MonoBehaviour {
 
         // The right page is blanked when it is past the end or not yet found, e.g. foundPages 1 at
         // pageNumber 0 hides page 2.
-        if(foundPages >= pageNumber+1 && pageNumber+1 < pages.Length)
+        if(foundPages >= pageNumber+2 && pageNumber+1 < pages.Length)
         {
             pageText[1].text = pages[pageNumber+1];
             pageNumberText[1].text = "page "+(pageNumber+2);
@@ -95,9 +95,9 @@ public class Book : MonoBehaviour {
     //have the person say he or she needs to find the pages
     public void DisplayThought()
     {
-        // readFirst is never set to true here, so this thought plays on every call.
         if(!readFirst)
         {
+            readFirst = true;
             Thought.UpdateThoughtText("Hmm... The rest of the pages seems to be ripped out. They might be here somewhere.");
         }
     }

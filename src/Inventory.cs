@@ -13,14 +13,21 @@ public class Inventory : MonoBehaviour {
     private bool hasFlashlight = false;
 
     public Light flashLight;
+    public Book book;
     
 	void Start () 
     {
         UpdateList();	
 	}
 
+    //Handler of the slot buttons: item is the slot's index; the slot holding the book opens it
     public void Click(int item)
     {
+        if (inventoryItems[item] == items.book)
+        {
+            book.gameObject.SetActive(true);
+            book.DisplayThought();
+        }
     }
 
     //Updates the Inventory List and displays it on the Inventory Panel

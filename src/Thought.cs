@@ -29,8 +29,8 @@ public class Thought : MonoBehaviour {
     public static void UpdateThoughtText(string text)
     {
         t.text = text;
-        // Each call starts a new 10-second clear without stopping older ones, so an earlier timer
-        // can blank a newer thought early.
+        // Each call restarts the 10-second clear, so an earlier timer can't blank a newer thought.
+        t.transform.GetComponent<Thought>().StopCoroutine("timer");
         t.transform.GetComponent<Thought>().StartCoroutine("timer");
 
         // soundClips must be non-empty; the upper bound of Random.Range for ints is exclusive.

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // The engine's state is static, so the tests run one at a time.
@@ -9,22 +8,6 @@ using Xunit;
 
 public class GameTests
 {
-    [Fact]
-    public void OpeningTheBookStopsTimeAndShowsTheFirstSpread()
-    {
-        Host.Clear();
-        var book = new GameObject("Book").AddComponent<Book>();
-        book.pageText = new[] { book.gameObject.AddComponent<Text>(), new GameObject("right").AddComponent<Text>() };
-        book.pageNumberText = new[] { new GameObject("left number").AddComponent<Text>(), new GameObject("right number").AddComponent<Text>() };
-
-        Host.Frame(0.1f);
-
-        Assert.Equal(0, Time.timeScale);
-        Assert.StartsWith("Battle for power", book.pageText[0].text);
-        Assert.StartsWith("There is the prophecy", book.pageText[1].text);
-        Assert.Equal(new[] { "page 1", "page 2" }, new[] { book.pageNumberText[0].text, book.pageNumberText[1].text });
-    }
-
     private static string[] Play(params string[] commands)
     {
         var output = new StringWriter();
@@ -86,5 +69,38 @@ public class GameTests
         Assert.Contains(lines, l => l.StartsWith("sound: "));
         Assert.StartsWith("thought \"\"", screens[2]);
         Assert.StartsWith(zone, screens[5]);
+    }
+
+    [Fact]
+    public void TheBookOpensFromItsSlotAndTurnsOnlyToFoundPages()
+    {
+        const string ripped = "thought \"Hmm... The rest of the pages seems to be ripped out. They might be here somewhere.\"";
+        const string found = "thought \"Yes... This looks like a page for the book!\"";
+        var screens = Screens(Play(
+            "enter book", "key E", "enter flashlight", "key E", "key Q", "click 2", "click 1", "click 0", "next", "close",
+            "enter page1", "key E", "click 0", "next", "close",
+            "enter page2", "key E", "enter page3", "key E", "enter page4", "key E", "click 0", "prev", "next", "next", "prev", "close"));
+
+        Assert.Equal(screens[5], screens[6]);
+        Assert.Equal(screens[5], screens[7]);
+        Assert.StartsWith(ripped, screens[8]);
+        Assert.Contains("book [page 1: Battle for power] [page 2: There is the] | light off | time 0", screens[8]);
+        Assert.Contains("book [page 1: Battle for power] []", screens[9]);
+        Assert.Contains("prompts none | light off | time 1", screens[10]);
+        Assert.StartsWith(found, screens[13]);
+        Assert.Contains("book [page 3: To achieve greatness] []", screens[14]);
+        Assert.Contains("book [page 1: Battle for power] [page 2: There is the]", screens[23]);
+        Assert.Contains("book [page 3: To achieve greatness] [page 4: To perform this]", screens[24]);
+        Assert.Contains("book [page 5: Another important object] []", screens[25]);
+        Assert.Contains("book [page 3: To achieve greatness] [page 4: To perform this]", screens[26]);
+        Assert.Contains("prompts none | light off | time 1", screens[27]);
+    }
+
+    [Fact]
+    public void ANewThoughtIsClearedTenSecondsAfterItselfNotAfterTheOneBefore()
+    {
+        var screens = Screens(Play("enter zone", "wait 8", "enter zone", "wait 5"));
+
+        Assert.StartsWith("thought \"It is so dark in here... I need some light.\"", screens[4]);
     }
 }

@@ -130,6 +130,8 @@ namespace UnityEngine
             Host.Step(routine);
         }
 
+        public void StopCoroutine(string methodName) => Host.routines.RemoveAll(r => r.owner == this && r.name == methodName);
+
         internal void Call(string methodName, params object[] args) =>
             GetType().GetMethod(methodName, Methods)?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
     }
