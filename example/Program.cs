@@ -102,7 +102,7 @@ public static class Program
         {
             var parts = new List<string> { $"thought \"{thoughtText.text}\"" };
             if (inventory.panel.active)
-                parts.Add("panel " + string.Join(" ", inventory.inventoryButtons.Select(b => b.interactable ? $"[{b.GetComponentInChildren<Text>().text}]" : $"[({b.GetComponentInChildren<Text>().text})]")));
+                parts.Add("panel " + string.Join(" ", inventory.inventoryButtons.Select(b => string.Format(b.interactable ? "[{0}]" : "[({0})]", b.GetComponentInChildren<Text>().text))));
             var shown = prompts.Where(p => p.prompt.active && Host.objects.Contains(p.prompt)).Select(p => p.item).ToList();
             parts.Add("prompts " + (shown.Count > 0 ? string.Join(" ", shown) : "none"));
             if (book.gameObject.active)
