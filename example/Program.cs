@@ -87,7 +87,6 @@ public static class Program
                 case "prev" when words.Length == 1: book.turnPage(false); break;
                 case "close" when words.Length == 1:
                     book.gameObject.SetActive(false);
-        inventory.book = book;
                     inventory.setTimeScale(1);
                     break;
                 case "wait" when Number(arg, out float seconds) && seconds >= 0: frames = Math.Round(seconds * 10); break;
