@@ -9,39 +9,39 @@ using UnityEngine.UI;
 public class Thought : MonoBehaviour {
 
     public Text text;
-    private static Text t;
+    private static Text thoughtText;
 
     public AudioSource audioSource;
     public AudioClip[] soundClips;
-    private static AudioSource a;
-    private static AudioClip[]s;
+    private static AudioSource thoughtAudio;
+    private static AudioClip[] thoughtClips;
 
 	// Use this for initialization
 	void Start () 
     {
-        t = text;
+        thoughtText = text;
 
-        a = audioSource;
-        s = soundClips;
+        thoughtAudio = audioSource;
+        thoughtClips = soundClips;
 	
 	}
 	
     public static void UpdateThoughtText(string text)
     {
-        t.text = text;
+        thoughtText.text = text;
         // Each call restarts the 10-second clear, so an earlier timer can't blank a newer thought.
-        t.transform.GetComponent<Thought>().StopCoroutine("timer");
-        t.transform.GetComponent<Thought>().StartCoroutine("timer");
+        thoughtText.transform.GetComponent<Thought>().StopCoroutine("timer");
+        thoughtText.transform.GetComponent<Thought>().StartCoroutine("timer");
 
         // soundClips must be non-empty; the upper bound of Random.Range for ints is exclusive.
-        a.PlayOneShot(s[Random.Range(0,s.Length)]);
+        thoughtAudio.PlayOneShot(thoughtClips[Random.Range(0,thoughtClips.Length)]);
         print("playing audio");
     }
 
     IEnumerator timer()
     {
         yield return new WaitForSeconds(10);
-        t.text = string.Empty;
+        thoughtText.text = string.Empty;
 
     }
 }
