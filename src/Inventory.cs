@@ -20,10 +20,10 @@ public class Inventory : MonoBehaviour {
         UpdateList();	
 	}
 
-    //Handler of the slot buttons: item is the slot's index; the slot holding the book opens it
-    public void Click(int item)
+    //Handler of the slot buttons: the slot holding the book opens it
+    public void Click(int slot)
     {
-        if (inventoryItems[item] == items.book)
+        if (inventoryItems[slot] == items.book)
         {
             book.gameObject.SetActive(true);
             book.DisplayThought();
